@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "DialogueRoadblocks", menuName = "Roadblocks/Key")]
+public class Key : ScriptableObject
+{
+    public string keyName;
+
+}
