@@ -74,7 +74,7 @@ public static class Story
         takeLetter.item = letter;
         takeLetter.key = brassKey;
         takeLetter.pauseMusic = true;
-        Line(willYouGo, "Keeper", "Will you take them to the island?", keeper, offYouGo);
+        Line(willYouGo, "Keeper", "Will you take them to the island?", keeper, null);
         willYouGo.hasChoices = true;
         willYouGo.choices = new[]
         {

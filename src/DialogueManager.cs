@@ -75,11 +75,11 @@ public class DialogueManager : MonoBehaviour
             {
                 if (currentLine.hasChoices && !choicesDrawn)
                 {
-                    // When a line has both choices and a nextLine, NextLine below does nothing
-                    // because of its hasChoices check, so the choices stay up.
+                    // A line with choices stops here, whether or not it has a nextLine, so the
+                    // choices stay up until one is picked.
                     DrawChoices();
                 }
-                if (currentLine.nextLine != null)
+                else if (currentLine.nextLine != null)
                 {
                     NextLine();
                 }
@@ -505,9 +505,9 @@ public class DialogueManager : MonoBehaviour
 
     IEnumerator FadeIn(GameObject sprite)
     {
-        // Float steps of .05 build up rounding error, so the last alpha may fall just short of 1.
+        // The bound of 1.05 lets the loop reach an alpha of about 1 despite float drift.
         // There are about 21 steps of 0.05 s, roughly one second.
-        for (float i = 0f; i <=1f; i+=.05f)
+        for (float i = 0f; i < 1.05f; i+=.05f)
         {
             sprite.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, i);
             yield return new WaitForSeconds(.05f);

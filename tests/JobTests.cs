@@ -35,6 +35,7 @@ public class JobTests
 
         game.Wait();
         Assert.Equal(Story.welcome.line, game.Text);
+        Assert.Equal(1f, game.Character.color.a, 3);
         game.Click();
         Assert.Equal("Keeper", game.Speaker);
         Assert.Equal("A", game.Text);
@@ -159,6 +160,7 @@ public class JobTests
         Assert.True(game.Background.color.a < .9f);
         game.Wait();
         Assert.Equal(Story.lighthouse, game.Background.sprite);
+        Assert.Equal(1f, game.Background.color.a, 3);
         Assert.Equal(Story.waves, game.Music.clip);
         Assert.Equal("Mara", game.Speaker);
         Assert.Equal(Story.arrival.line, game.Text);
