@@ -142,11 +142,10 @@ public class Game
 
     public string Screen()
     {
-        List<string> labels = Labels;
         return "+----\n"
             + "| background: " + Show(Background) + "   character: " + Show(Character) + "\n"
             + "| " + Speaker + ": " + Text + "\n"
-            + string.Concat(labels.Select((label, i) => "|   " + (i + 1) + ". " + label + "\n"))
+            + string.Concat(Labels.Select((label, i) => "|   " + (i + 1) + ". " + label + "\n"))
             + "| held item: " + Name(HeldItem) + "   preview: "
             + (Previews.Count == 0 ? "none" : string.Join(", ", Previews.Select(Name))) + "\n"
             + "+----";

@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             frameCount++;
             time += seconds;
-            List<MonoBehaviour> scripts = scene.SelectMany(live => live.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> scripts = Scripts().ToList();
             foreach (MonoBehaviour script in scripts)
             {
                 if (!script.started && script.bornFrame < frameCount && !script.gameObject.destroyed)
@@ -126,7 +126,12 @@ namespace UnityEngine
         /// </summary>
         public static int Coroutines
         {
-            get { return scene.SelectMany(live => live.components.OfType<MonoBehaviour>()).Sum(script => script.coroutines.Count); }
+            get { return Scripts().Sum(script => script.coroutines.Count); }
+        }
+
+        private static IEnumerable<MonoBehaviour> Scripts()
+        {
+            return scene.SelectMany(live => live.components.OfType<MonoBehaviour>());
         }
 
         internal static void LoadScene(string sceneName)
