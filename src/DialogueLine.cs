@@ -28,7 +28,7 @@ public class DialogueLine : ScriptableObject
     public Key key;
 
     /// <summary>
-    /// Added to the visited areas each time this line is typed.
+    /// Added to the visited areas when this line is typed, unless it is there already.
     /// </summary>
     public Area area;
 

@@ -24,6 +24,8 @@ public class DialogueManager : MonoBehaviour
     [SerializeField] private GameObject CharSprite;
     //to switch out the backround if necesssary
     [SerializeField] private GameObject background;
+    //the location travelled to last, whose background a skip puts in place
+    private Location currentLocation;
 
     //to control which dialogue goes on
     public bool clickIspressed = false;
@@ -40,6 +42,8 @@ public class DialogueManager : MonoBehaviour
     [SerializeField] private GameObject locationPrefab;
     [SerializeField] private GameObject areaPrefab;
     [SerializeField] private GameObject backToMenu;
+    //counts the lines started typing, so only the latest one types
+    private int typingCount;
 
     void Start()
     {
@@ -92,7 +96,7 @@ public class DialogueManager : MonoBehaviour
             else
             {
                 // This stops every coroutine on this component, including any sprite or background
-                // fade, so the sprite alpha is set by hand below.
+                // fade, so the sprite alpha and the background are set by hand below.
                 StopAllCoroutines();
                 if (currentLine.fadeInSprite)
                 {
@@ -103,6 +107,13 @@ public class DialogueManager : MonoBehaviour
                 if (currentLine.fadeOutSprite)
                 {
                     CharSprite.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
+                }
+                if (currentLocation != null)
+                {
+                    // Without this a stopped location fade would leave the old background, or the
+                    // new one partly see-through.
+                    background.GetComponent<SpriteRenderer>().sprite = currentLocation.locationSprite;
+                    background.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
                 }
                 // Skips the typing effect and shows the whole line at once; the next click then
                 // counts as finished.
@@ -151,19 +162,18 @@ public class DialogueManager : MonoBehaviour
             Music.gameObject.GetComponent<AudioSource>().Play();
         }
         //if we get an item, lets pick it up
-        if (currentLine.item != null)
+        if (currentLine.item != null && !variableManager.items.Contains(currentLine.item))
         {
-            // Lists can take duplicates, so a line reached twice adds its item twice; the show
-            // checks below then draw that option twice.
+            // A line reached twice adds its item only once, so no option is drawn twice for it.
             variableManager.items.Add(currentLine.item);
         }
         //if we got a key, lets pick it up
-        if (currentLine.key != null)
+        if (currentLine.key != null && !variableManager.keys.Contains(currentLine.key))
         {
             variableManager.keys.Add(currentLine.key);
         }
         //if we get an area, then add it
-        if (currentLine.area != null)
+        if (currentLine.area != null && !variableManager.areas.Contains(currentLine.area))
         {
             variableManager.areas.Add(currentLine.area);
         }
@@ -185,8 +195,14 @@ public class DialogueManager : MonoBehaviour
         // Cleared so clicks work while the line types, even if the previous line had set it.
         choicesDrawn = false;
         speaker.text = currentLine.characterName;
+        int thisTyping = ++typingCount;
         foreach (char letter in currentLine.line.ToCharArray())
         {
+            // A line or menu started since then types instead, so this one stops.
+            if (thisTyping != typingCount)
+            {
+                yield break;
+            }
             textComponent.text += letter;
             // Example: 20 letters at a textSpeed of 0.05 take about one second to type.
             yield return new WaitForSeconds(currentLine.textSpeed);
@@ -496,8 +512,13 @@ public class DialogueManager : MonoBehaviour
         // StartCoroutine returns, the flag ends up true.
         choicesDrawn = false;
         speaker.text = "Menu";
+        int thisTyping = ++typingCount;
         foreach (char letter in tempSceneOptions.sceneLine.ToCharArray())
         {
+            if (thisTyping != typingCount)
+            {
+                yield break;
+            }
             textComponent.text += letter;
             yield return new WaitForSeconds(tempSceneOptions.textSpeed);
         }
@@ -677,6 +698,7 @@ public class DialogueManager : MonoBehaviour
     public void ChangeLocation(Location location)
     {
         //fade out the old location
+        currentLocation = location;
         StartCoroutine(FadeOutlocation(background, location.locationSprite));
         // This must be set before DrawOptions so the new location's menu is drawn instead of the
         // old one.

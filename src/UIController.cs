@@ -13,7 +13,7 @@ public class UIController : MonoBehaviour
     private void OnEnable()
     {
         // A fresh input asset is built on every enable; OnDisable must unsubscribe from this same
-        // instance.
+        // instance and dispose of it.
         _input = new DefaultInputActions();
         _input.Player.Enable();
 
@@ -27,6 +27,7 @@ public class UIController : MonoBehaviour
         _input.Player.Fire.canceled -= SetClick;
 
         _input.Player.Disable();
+        _input.Dispose();
     }
 
     private void SetClick(InputAction.CallbackContext ctx)

@@ -5,11 +5,19 @@ using System.Collections.Generic;
 
 namespace UnityEngine.InputSystem
 {
-    public class DefaultInputActions
+    public class DefaultInputActions : IDisposable
     {
         internal static readonly List<PlayerActions> enabled = new List<PlayerActions>();
 
         public PlayerActions Player { get; } = new PlayerActions();
+
+        /// <summary>
+        /// Frees the actions; here that only leaves Player disabled.
+        /// </summary>
+        public void Dispose()
+        {
+            Player.Disable();
+        }
 
         public class PlayerActions
         {

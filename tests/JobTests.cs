@@ -45,6 +45,14 @@ public class JobTests
     public void J3_TypedLinesAddTheirItemsKeyAndArea()
     {
         Game game = Play.ToMenu();
+        // Lines typed again, as an option or a location starts them, add nothing twice.
+        DialogueManager dialogue = Game.Find<DialogueManager>("Dialogue");
+        foreach (DialogueLine line in new[] { Story.takeLetter, Story.offYouGo })
+        {
+            dialogue.startingLine = line;
+            dialogue.StartDialogue();
+            game.Wait();
+        }
         Assert.Equal(new[] { Story.lantern, Story.letter }, game.Variables.items);
         Assert.Equal(new[] { Story.brassKey }, game.Variables.keys);
         Assert.Equal(new[] { Story.island }, game.Variables.areas);
@@ -102,8 +110,12 @@ public class JobTests
         game.Press(2);
         game.Wait();
         game.Press(3);
-        game.Wait();
+        Host.RunFrame(Game.Frame);
         Assert.Equal(HarbourMenu, game.Labels);
+        // An option pressed while the menu line is still typed starts its own line alone.
+        game.Press(1);
+        game.Wait();
+        Assert.Equal(Story.readLetterLine.line, game.Text);
     }
 
     [Fact]
@@ -139,6 +151,7 @@ public class JobTests
         game.Press(1);
         game.Wait();
         Assert.Equal(Story.market, game.Background.sprite);
+        Assert.Equal(1f, game.Background.color.a, 3);
         Assert.Equal("Menu", game.Speaker);
         Assert.Equal(Story.marketOptions.sceneLine, game.Text);
         Assert.Equal(Story.storm, game.Music.clip);
@@ -158,6 +171,10 @@ public class JobTests
         }
         Assert.Equal(Story.market, game.Background.sprite);
         Assert.True(game.Background.color.a < .9f);
+        // A click mid-line stops the fade, and the new background still comes in whole.
+        game.Click();
+        Assert.Equal(Story.lighthouse, game.Background.sprite);
+        Assert.Equal(1f, game.Background.color.a);
         game.Wait();
         Assert.Equal(Story.lighthouse, game.Background.sprite);
         Assert.Equal(1f, game.Background.color.a, 3);
