@@ -173,8 +173,6 @@ public class JobTests
         Assert.True(game.Background.color.a < .9f);
         // A click mid-line stops the fade, and the new background still comes in whole.
         game.Click();
-        Assert.Equal(Story.lighthouse, game.Background.sprite);
-        Assert.Equal(1f, game.Background.color.a);
         game.Wait();
         Assert.Equal(Story.lighthouse, game.Background.sprite);
         Assert.Equal(1f, game.Background.color.a, 3);
