@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using TMPro;
-using UnityEngine.InputSystem;
 
 /// <summary>
 /// Drives one dialogue screen: types lines out, draws choice and menu buttons into choicePanel, and
@@ -145,21 +144,21 @@ public class DialogueManager : MonoBehaviour
     {
         //handles what rpritns each line per letter
         //music
-        GameObject Music = GameObject.Find("Music Manager");
+        GameObject musicObject = GameObject.Find("Music Manager");
 
         if (currentLine.changeMusic)
         {
             // Looked up by the name "Music Manager" on every line; if it is missing, these calls
             // throw.
-            Music.gameObject.GetComponent<AudioManager>().PlayClip(currentLine.music);
+            musicObject.gameObject.GetComponent<AudioManager>().PlayClip(currentLine.music);
         }
         if (currentLine.pauseMusic)
         {
-            Music.gameObject.GetComponent<AudioSource>().Pause();
+            musicObject.gameObject.GetComponent<AudioSource>().Pause();
         }
         if (currentLine.unpauseMusic)
         {
-            Music.gameObject.GetComponent<AudioSource>().Play();
+            musicObject.gameObject.GetComponent<AudioSource>().Play();
         }
         //if we get an item, lets pick it up
         if (currentLine.item != null && !variableManager.items.Contains(currentLine.item))
@@ -345,7 +344,7 @@ public class DialogueManager : MonoBehaviour
     void DrawChoice(Choice choice)
     {
         //draw the choices
-        GameObject choiceButton = Instantiate(buttonPrefab) as GameObject;
+        GameObject choiceButton = Instantiate(buttonPrefab);
         // Passing false keeps the prefab's local layout rather than its world position.
         choiceButton.transform.SetParent(choicePanel.transform, false);
         choiceButton.GetComponent<ChoiceManager>().choice = choice;
@@ -362,7 +361,7 @@ public class DialogueManager : MonoBehaviour
         foreach (Item item in variableManager.items)
         {
             // Item buttons get no reference to this manager, unlike choice and option buttons.
-            GameObject itemButton = Instantiate(itemPrefab) as GameObject;
+            GameObject itemButton = Instantiate(itemPrefab);
             itemButton.transform.SetParent(choicePanel.transform, false);
             itemButton.GetComponent<ItemManager>().item = item;
         }
@@ -485,7 +484,7 @@ public class DialogueManager : MonoBehaviour
     //function to draw the option
     public void DrawOption(Option option)
     {
-        GameObject optionButton = Instantiate(optionPrefab) as GameObject;
+        GameObject optionButton = Instantiate(optionPrefab);
         optionButton.transform.SetParent(choicePanel.transform, false);
         optionButton.GetComponent<OptionManager>().option = option;
         optionButton.GetComponent<OptionManager>().dialogueManager = this;
@@ -495,7 +494,7 @@ public class DialogueManager : MonoBehaviour
     //function to draw the back to menu button
     public void DrawBackToMenu()
     {
-        GameObject backButton = Instantiate(backToMenu) as GameObject;
+        GameObject backButton = Instantiate(backToMenu);
         backButton.transform.SetParent(choicePanel.transform, false);
         backButton.GetComponent<BackToMenu>().dialogueManager = this;
     }
@@ -567,12 +566,10 @@ public class DialogueManager : MonoBehaviour
         textComponent.text = string.Empty;
         StartCoroutine(TypeMenuLine());
         choicesDrawn = true;
-        // This assignment repeats the line above and changes nothing.
-        choicesDrawn = true;
         //go through each area and draw a button for them
         foreach (Area area in variableManager.areas)
         {
-            GameObject areaButton = Instantiate(areaPrefab) as GameObject;
+            GameObject areaButton = Instantiate(areaPrefab);
             //set it as a child of the choice panel
             areaButton.transform.SetParent(choicePanel.transform, false);
             areaButton.GetComponent<AreaManager>().area = area;
@@ -590,8 +587,6 @@ public class DialogueManager : MonoBehaviour
         textComponent.text = string.Empty;
         StartCoroutine(TypeMenuLine());
         choicesDrawn = true;
-        //grab the particular scene
-        SceneOptions tempSceneOptions = screenMenu.sceneOptions;
 
         for (int i = 0; i < locations.Length; i++)
         {
@@ -688,7 +683,7 @@ public class DialogueManager : MonoBehaviour
     public void DrawLocation(Location location)
     {
         //draw the choices
-        GameObject locationButton = Instantiate(locationPrefab) as GameObject;
+        GameObject locationButton = Instantiate(locationPrefab);
         locationButton.transform.SetParent(choicePanel.transform, false);
         locationButton.GetComponent<LocationManager>().location = location;
         locationButton.GetComponent<LocationManager>().dialogueManager = this;
@@ -699,7 +694,7 @@ public class DialogueManager : MonoBehaviour
     {
         //fade out the old location
         currentLocation = location;
-        StartCoroutine(FadeOutlocation(background, location.locationSprite));
+        StartCoroutine(FadeOutLocation(background, location.locationSprite));
         // This must be set before DrawOptions so the new location's menu is drawn instead of the
         // old one.
         screenMenu.sceneOptions = location.options;
@@ -721,7 +716,7 @@ public class DialogueManager : MonoBehaviour
     /// The sprite is swapped only when alpha is near 0, so the change is hidden, then it fades back
     /// in. This takes about two seconds in all.
     /// </summary>
-    IEnumerator FadeOutlocation(GameObject sprite, Sprite location)
+    IEnumerator FadeOutLocation(GameObject sprite, Sprite locationSprite)
     {
         for (float i = 1f; i >=0f; i -= .05f)
         {
@@ -729,7 +724,7 @@ public class DialogueManager : MonoBehaviour
             yield return new WaitForSeconds(.05f);
         }
         // This always uses the background field, not the sprite argument.
-        background.GetComponent<SpriteRenderer>().sprite = location;
+        background.GetComponent<SpriteRenderer>().sprite = locationSprite;
         StartCoroutine(FadeIn(background));
     }
 
