@@ -8,13 +8,13 @@ using UnityEngine.UI;
 public class ItemImage : MonoBehaviour
 {
 
-    private Image currentSprite;
+    private Image image;
     private VariablesAndItems variableManager;
     // Start is called before the first frame update
     void Start()
     {
         GameObject variableObject = GameObject.Find("VariableManager");
-        currentSprite = gameObject.GetComponent<Image>();
+        image = gameObject.GetComponent<Image>();
         variableManager = variableObject.gameObject.GetComponent<VariablesAndItems>();
     }
 
@@ -23,12 +23,12 @@ public class ItemImage : MonoBehaviour
     {
         if (variableManager.itemHold != null)
         {
-            currentSprite.sprite = variableManager.itemHold.itemSprite;
+            image.sprite = variableManager.itemHold.itemSprite;
         }
         else
         {
             // With nothing held the sprite is cleared rather than left showing the last item.
-            currentSprite.sprite = null;
+            image.sprite = null;
         }
     }
 }

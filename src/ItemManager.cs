@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -31,9 +30,9 @@ public class ItemManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         GameObject variableObject = GameObject.Find("VariableManager");
         // Both "VariableManager" and "ItemSpawnLocation" must exist when Start runs, or the
         // lookups fail.
-        GameObject ItemImageLoc = GameObject.Find("ItemSpawnLocation");
+        GameObject itemImageObject = GameObject.Find("ItemSpawnLocation");
         variableManager = variableObject.gameObject.GetComponent<VariablesAndItems>();
-        itemImageLoc = ItemImageLoc.transform;
+        itemImageLoc = itemImageObject.transform;
     }
 
     // Update is called once per frame
@@ -66,12 +65,11 @@ public class ItemManager : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         mouse_over = true;
         // One preview is made per enter and removed on exit; spriteSpawn only keeps the latest, so
         // an enter without a matching exit leaves an orphan.
-        GameObject _spriteSpawn = Instantiate(spritePrefab);
-        spriteSpawn = _spriteSpawn;
-        _spriteSpawn.transform.position = itemImageLoc.transform.position;
+        spriteSpawn = Instantiate(spritePrefab);
+        spriteSpawn.transform.position = itemImageLoc.transform.position;
         // Parenting under the spawn location keeps the preview inside that UI container.
-        _spriteSpawn.transform.parent = itemImageLoc.transform;
-        _spriteSpawn.GetComponent<Image>().sprite = item.itemSprite;
+        spriteSpawn.transform.parent = itemImageLoc.transform;
+        spriteSpawn.GetComponent<Image>().sprite = item.itemSprite;
     }
 
     public void OnPointerExit(PointerEventData eventData)

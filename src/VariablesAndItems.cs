@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Object = System.Object;
 
 /// <summary>
 /// Persistent store of game state: held item, inventory, keys and areas.
