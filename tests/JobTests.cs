@@ -8,7 +8,7 @@ public class JobTests
     static readonly string[] HarbourMenu = { "Read the letter", "Inventory", "Travel", "Areas" };
 
     [Fact]
-    public void J1_OpensOnTheStartingLineElseOnTheSceneMenu()
+    public void OpensOnTheStartingLineElseOnTheSceneMenu()
     {
         Game game = new Game(Story.welcome);
         Assert.Equal("Keeper", game.Speaker);
@@ -22,7 +22,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_TypesALetterEveryTextSpeedUnderTheSpeakerThenClickGoesToTheNextLine()
+    public void TypesALetterEveryTextSpeedUnderTheSpeakerThenClickGoesToTheNextLine()
     {
         Game game = new Game(Story.welcome);
         Assert.Equal(Story.keeper, game.Character.sprite);
@@ -42,7 +42,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_TypedLinesAddTheirItemsKeyAndArea()
+    public void TypedLinesAddTheirItemsKeyAndArea()
     {
         Game game = Play.ToMenu();
         // Lines typed again, as an option or a location starts them, add nothing twice.
@@ -59,7 +59,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_TheSceneMusicPlaysAndLinesChangePauseAndResumeIt()
+    public void TheSceneMusicPlaysAndLinesChangePauseAndResumeIt()
     {
         Game game = new Game(Story.welcome);
         Assert.Equal(Story.theme, game.Music.clip);
@@ -78,7 +78,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_AFinishedLineWithChoicesDrawsThoseItsFlagsAllowAndAChoiceGoesOn()
+    public void AFinishedLineWithChoicesDrawsThoseItsFlagsAllowAndAChoiceGoesOn()
     {
         Game game = Play.ToChoices();
         Assert.Equal(new[] { "Of course.", "I have the key, after all." }, game.Labels);
@@ -89,7 +89,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_TheSceneMenuStartsAnOptionsConversationAndBackRedrawsIt()
+    public void TheSceneMenuStartsAnOptionsConversationAndBackRedrawsIt()
     {
         Game game = Play.ToMenu();
         Assert.Equal("Menu", game.Speaker);
@@ -119,7 +119,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_AnItemIsHeldDroppedAndPreviewedWhilePointedAt()
+    public void AnItemIsHeldDroppedAndPreviewedWhilePointedAt()
     {
         Game game = Play.ToMenu();
         game.Press(2);
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_TravelSwapsTheBackgroundMenuLineAndMusic()
+    public void TravelSwapsTheBackgroundMenuLineAndMusic()
     {
         Game game = Play.ToMenu();
         game.Press(3);
@@ -186,7 +186,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_AnAreaLoadsItsSceneAndTheInventoryCarriesOver()
+    public void AnAreaLoadsItsSceneAndTheInventoryCarriesOver()
     {
         Game game = Play.ToMenu();
         VariablesAndItems variables = game.Variables;
@@ -213,7 +213,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_EveryButtonPlaysItsHoverAndClickClipsAtHalfVolumeOverTheMusic()
+    public void EveryButtonPlaysItsHoverAndClickClipsAtHalfVolumeOverTheMusic()
     {
         Game game = Play.ToChoices();
         TextWriter console = Console.Out;
@@ -247,7 +247,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_ClickIsPressedWhileFireIsHeld()
+    public void ClickIsPressedWhileFireIsHeld()
     {
         Game game = new Game(Story.welcome);
         Host.PressFire();
